@@ -39,6 +39,15 @@ public class title_main : MonoBehaviour
 
 	//8 小ネタ
 
+	public void Start () {
+		SW = Screen.width;
+		SH = Screen.height;
+		
+		string flags = PlayerPrefs.GetString( "OMAKE" );
+		omakeFlag = new bool[13];
+		for( int i=0; i<13; i++ ) omakeFlag[i] = i < flags.Length && flags[i] == '1';
+	}
+
 	public void Update () {
 	
 		bool fbFlag=true;
