@@ -70,7 +70,7 @@ public static partial class Scenes
 		Floor( "floor_glass", "SE_glass", 5, 50, 0, -10, 10 );
 		Floor( "basement", "SE_conc", -70, 50, -13.3f, -80, 100 );
 		Floor( "road", "SE_conc", -4, 4, 0, 100, 200 );
-		Wall( "road_wall", 4.5f, 150, 1, 80 );
+		Wall( "road_wall", 4.5f, 143, 1, 94 );
 		Wall( "tunnel_wall_west", -51, 85, 1, 14 );
 		Wall( "tunnel_wall_east", -40, 92, 1, 10 );
 		Box( Obj( "invisibleWall_tonnelA", 0, 1.5f, 101.5f ), 8, 3, 1, false );

@@ -1,0 +1,139 @@
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests : Harness
+{
+	GameObject face;
+
+	public EnemyTests() {
+		Load( "stage" );
+		face = Obj( "enemy_face" );
+		face.SetActive( false );
+	}
+
+	static Vector3 At( string name ) { return Obj( name ).transform.position; }
+
+	static void Near( float x, float z, Vector3 p, float within = 0.5f ) {
+		Assert.InRange( Vector3.Distance( new Vector3( x, 0, z ), new Vector3( p.x, 0, p.z ) ), 0, within );
+	}
+
+	[Fact]
+	public void OniAppearsWithItsVoiceHuntsAndCatches() {
+		Place( "Player", 0, -18.4f );
+		Play( "0.2 W" );
+		Assert.Contains( "sound enemy_oni: voice", Log );
+		Near( -59.8f, 66.7f, At( "enemy_oni" ) );
+		Place( "Player", -50, 58 );
+		Play( "2" );
+		Assert.InRange( At( "enemy_oni" ).y, 0.99f, 1.01f );
+		Play( "10" );
+		Assert.Equal( "GameOver", Engine.scene );
+	}
+
+	[Fact]
+	public void YoshieAppearsFarthestAfterTenSecondsAndHunts() {
+		face.SetActive( true );
+		Play( "9.9" );
+		Assert.False( Get<AI_yoshie>( "enemy_face" ).flag );
+		Play( "0.2" );
+		Assert.True( Get<AI_yoshie>( "enemy_face" ).flag );
+		Near( -44.8f, 44.8f, At( "enemy_face" ), 1 );
+		Place( "Player", 0, -6 );
+		Play( "0.5 W" );
+		Near( 8.2f, -36.48f, At( "enemy_face" ), 2 );
+		Play( "15" );
+		Assert.Contains( "scene loaded: GameOver", Log );
+	}
+
+	[Fact]
+	public void StrangerLooksThenRushesAndLeaves() {
+		Place( "Player", 16, 0 );
+		Play( "0.5 A" );
+		enemy_man man = Get<enemy_man>( "enemy_man" );
+		Assert.True( man.flag );
+		Play( "0.5" );
+		Assert.Equal( 26, At( "enemy_man" ).x, 1 );
+		Play( "1" );
+		Assert.InRange( At( "enemy_man" ).x, 16, 24 );
+		Play( "4.6" );
+		Assert.Null( Obj( "enemy_man" ) );
+		Assert.False( Player.manFlag );
+	}
+
+	[Fact]
+	public void TunnelEventFreezesSwapsCamerasThenTheStalkerHunts() {
+		Place( "Player", -35, 73 );
+		Play( "0.5 S" );
+		Assert.Equal( 0, Player.mode );
+		Assert.True( Obj( "event_cam_tonnel" ).camera.enabled );
+		Assert.False( Obj( "PlayerCam" ).camera.enabled );
+		Near( -45.7f, 84.4f, At( "enemy_tonnel" ) );
+		Assert.Contains( "animation enemy_tonnel: enemy_tonnel_find", Log );
+		Play( "5" );
+		Assert.Equal( 1, Player.mode );
+		Assert.True( Obj( "PlayerCam" ).camera.enabled );
+		Assert.Contains( "animation enemy_tonnel: enemy_tonnel_walk", Log );
+		Play( "15" );
+		Assert.Contains( "scene loaded: GameOver", Log );
+	}
+
+	[Fact]
+	public void EnemiesLeaveAfterTheirTimeAndClearTheirFlags() {
+		Get<a>( "enemy_oni" ).On();
+		Get<a>( "enemy_oni" ).timer = 239.9f;
+		Get<enemy_tonnel>( "enemy_tonnel" ).On();
+		Get<enemy_tonnel>( "enemy_tonnel" ).timer = 179.9f;
+		Get<enemy_dog_human>( "enemy_dog_human" ).On();
+		Get<enemy_dog_human>( "enemy_dog_human" ).mode = 1;
+		Get<enemy_dog_human>( "enemy_dog_human" ).timer = 299;
+		Play( "5.2" );
+		Assert.Null( Obj( "enemy_oni" ) );
+		Assert.Null( Obj( "enemy_tonnel" ) );
+		Assert.Null( Obj( "enemy_dog_human" ) );
+		Assert.False( Player.oniFlag || Player.tonnelFlag || Player.dogHumanFlag );
+		Assert.True( Player.faceFlag && Player.manFlag );
+	}
+
+	[Fact]
+	public void DogSensorWaitsForTheTireAndDistance() {
+		Place( "Player", 0, -15 );
+		Play( "1 S" );
+		Assert.NotNull( Obj( "monster_Dog_human_AddBOX" ) );
+		Player.tire = true;
+		Get<enemy_dog_human>( "enemy_dog_human" ).On();
+		Obj( "enemy_dog_human" ).transform.position = new Vector3( 0, 1, -30 );
+		Place( "Player", 0, -15 );
+		Play( "1 S" );
+		Assert.NotNull( Obj( "monster_Dog_human_AddBOX" ) );
+	}
+
+	[Fact]
+	public void DogHumanAppearsDashesRebootsAndCatches() {
+		Place( "Player", 0, -14 );
+		Play( "0.3 W" );
+		Near( 12.6f, -42.9f, At( "enemy_dog_human" ) );
+		Play( "1.5" );
+		Assert.Contains( "animation enemy_dog_human: dash", Log );
+		Play( "0.8 W" );
+		Near( 40.8f, -20.4f, At( "enemy_dog_human" ), 1 );
+		Assert.Null( Obj( "monster_Dog_human_AddBOX" ) );
+		Play( "20" );
+		Assert.Equal( "GameOver", Engine.scene );
+	}
+
+	[Fact]
+	public void YoshidaRattlesWalksOutBowsAndLeavesABattery() {
+		Place( "Player", -44, -22 );
+		Play( "0.5 D" );
+		Assert.Contains( "sound yoshida_san: SE_locker (loop)", Log );
+		Place( "Player", -44, -24.5f );
+		Play( "0.6 D" );
+		Assert.Contains( "animation yoshida_san: yoshida_walk", Log );
+		Play( "2.5" );
+		Assert.Contains( "animation yoshida_san: yoshida_rei", Log );
+		Assert.Equal( 3, Get<yoshidaAI>( "yoshida" ).mode );
+		Play( "5" );
+		Assert.Null( Obj( "yoshida" ) );
+		Assert.NotNull( Obj( "item_battery(Clone)" ) );
+	}
+}
