@@ -70,6 +70,8 @@ public static partial class Scenes
 		Floor( "floor_glass", "SE_glass", 5, 50, 0, -10, 10 );
 		Floor( "basement", "SE_conc", -70, 50, -13.3f, -80, 100 );
 		Floor( "road", "SE_conc", -4, 4, 0, 100, 200 );
+		// past the east edge, high enough to walk under: a player who falls off lands here, out of reach
+		Floor( "lookout", "SE_conc", 51, 80, 3.5f, -10, 10 );
 		Wall( "road_wall", 4.5f, 143, 1, 94 );
 		Wall( "tunnel_wall_west", -51, 85, 1, 14 );
 		Wall( "tunnel_wall_east", -40, 92, 1, 10 );
@@ -151,9 +153,10 @@ public static partial class Scenes
 		string[] near = { "shrubA", "shrubB", "shrubC", "shrubD", "shrubE", "shrubF", "banbooA", "banbooB", "BG_treeA", "BG_treeB", "susuki", "tree_sugi_hi" };
 		for( int i = 0; i < near.Length; i++ ) Obj( near[i], i*8 - 44, 1, 20, "nearObj" );
 
-		// items (W from the start), doors (A), extras (S), lockers, tunnel event, fence and bike
-		string[] items = { "item_battery", "item_plug", "item_OIL", "item_tire", "item_gasoline" };
-		for( int i = 0; i < items.Length; i++ ) Trigger( items[i], "item", 0, -4 - 4*i );
+		// items on the way (S) to the fence and the bike, doors (A), extras (W), lockers, tunnel event
+		string[] items = { "item_battery", "item_plug", "item_OIL", "item_tire" };
+		for( int i = 0; i < items.Length; i++ ) Trigger( items[i], "item", 0, 4 + 4*i );
+		Trigger( "item_gasoline", "item", 0, 80 );
 		string[] plain = { "door_oil", "door_plugA", "door_plugB" };
 		for( int i = 0; i < plain.Length; i++ ) Door( "door_" + i, 4 + 3*i, 0, Obj( plain[i], 4 + 3*i, 1, 0.8f ) );
 		foreach( string p in plain ) GameObject.Find( p ).AddComponent<Animation>();
@@ -163,7 +166,7 @@ public static partial class Scenes
 		manDoor.an.AddComponent<Animation>();
 		manDoor.flag = true;
 		manDoor.enemy = man;
-		for( int i = 0; i < 13; i++ ) Trigger( "" + i, "omake", 0, 4 + 2*i );
+		for( int i = 0; i < 13; i++ ) Trigger( "" + i, "omake", 0, -4 - 2*i );
 		for( int i = 0; i < 2; i++ ) {
 			door locker = Door( "door_locker" + i, -46, -22 - 2.5f*i, Obj( "locker" + i, -46.8f, 1, -22 - 2.5f*i ) );
 			locker.an.AddComponent<Animation>();
@@ -171,7 +174,7 @@ public static partial class Scenes
 			locker.enemy = yoshida;
 		}
 		Add<event_tonnel>( Trigger( "event_tonnel", "door", -35, 75 ) ).enemy = tonnel;
-		door fence = Door( "door_fence", 0, 86, ProgramDoor( "fence", 0, 86.8f ) );
+		door fence = Door( "door_fence", 3.5f, 92, ProgramDoor( "fence", 3.5f, 92.8f ) );
 		fence.program = fence.prog_destroy = fence.openExit = true;
 		Box( Obj( "bike_spot", 0, 1, 92, "bike" ), 3, 2, 2, true );
 
@@ -180,8 +183,8 @@ public static partial class Scenes
 		Box( Obj( "Maize_Sound_In", 0, 1, -68, "sensor" ), 6, 2, 1, true );
 		Box( Obj( "Water_In_Out", -54, 1, 0, "sensor" ), 1, 2, 6, true );
 		Box( Obj( "Water_Sound_In", -60, 1, 64, "sensor" ), 6, 2, 1, true );
-		Box( Obj( "Water_Sound_Out", 0.2f, 1, 70, "sensor" ), 1, 2, 6, true );
-		Box( Obj( "monster_Dog_human_AddBOX", 0, 1, -16, "sensor" ), 3, 2, 3, true );
+		Box( Obj( "Water_Sound_Out", 0.2f, 1, -78, "sensor" ), 1, 2, 4, true );
+		Box( Obj( "monster_Dog_human_AddBOX", 0, 1, 16, "sensor" ), 3, 2, 3, true );
 
 		// scenery: a streamed map chunk, the water, smoke and a billboard
 		culling_checker check = Add<culling_checker>( Obj( "map_checker", 0, 1, -60 ) );

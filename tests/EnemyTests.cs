@@ -19,8 +19,8 @@ public class EnemyTests : Harness
 
 	[Fact]
 	public void OniAppearsWithItsVoiceHuntsAndCatches() {
-		Place( "Player", 0, -18.4f );
-		Play( "0.2 W" );
+		Place( "Player", 0, 78.4f );
+		Play( "0.2 S" );
 		Assert.Contains( "sound enemy_oni: voice", Log );
 		Near( -59.8f, 66.7f, At( "enemy_oni" ) );
 		Place( "Player", -50, 58 );
@@ -38,10 +38,10 @@ public class EnemyTests : Harness
 		Play( "0.2" );
 		Assert.True( Get<AI_yoshie>( "enemy_face" ).flag );
 		Near( -44.8f, 44.8f, At( "enemy_face" ), 1 );
-		Place( "Player", 0, -6 );
-		Play( "0.5 W" );
+		Place( "Player", 0, 6.4f );
+		Play( "0.3 S" );
 		Near( 8.2f, -36.48f, At( "enemy_face" ), 2 );
-		Play( "15" );
+		Play( "20" );
 		Assert.Contains( "scene loaded: GameOver", Log );
 	}
 
@@ -96,25 +96,25 @@ public class EnemyTests : Harness
 
 	[Fact]
 	public void DogSensorWaitsForTheTireAndDistance() {
-		Place( "Player", 0, -15 );
-		Play( "1 S" );
+		Place( "Player", 0, 15 );
+		Play( "1 W" );
 		Assert.NotNull( Obj( "monster_Dog_human_AddBOX" ) );
 		Player.tire = true;
 		Get<enemy_dog_human>( "enemy_dog_human" ).On();
-		Obj( "enemy_dog_human" ).transform.position = new Vector3( 0, 1, -30 );
-		Place( "Player", 0, -15 );
-		Play( "1 S" );
+		Obj( "enemy_dog_human" ).transform.position = new Vector3( 0, 1, 5 );
+		Place( "Player", 0, 15 );
+		Play( "1 W" );
 		Assert.NotNull( Obj( "monster_Dog_human_AddBOX" ) );
 	}
 
 	[Fact]
 	public void DogHumanAppearsDashesRebootsAndCatches() {
-		Place( "Player", 0, -14 );
-		Play( "0.3 W" );
+		Place( "Player", 0, 14 );
+		Play( "0.3 S" );
 		Near( 12.6f, -42.9f, At( "enemy_dog_human" ) );
 		Play( "1.5" );
 		Assert.Contains( "animation enemy_dog_human: dash", Log );
-		Play( "0.8 W" );
+		Play( "0.8 S" );
 		Near( 40.8f, -20.4f, At( "enemy_dog_human" ), 1 );
 		Assert.Null( Obj( "monster_Dog_human_AddBOX" ) );
 		Play( "20" );

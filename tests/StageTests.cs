@@ -56,7 +56,7 @@ public class StageTests : Harness
 
 	[Fact]
 	public void SpareBatteryRefillsAndRelightsInTheDark() {
-		Play( "1 W" );
+		Play( "1 S" );
 		Assert.Equal( 1, Player.battery );
 		Assert.Contains( "batteryTex uv(0.5,0,0.5,0.5) (60,8,32,32)", Gui );
 		Player.power = 1;
@@ -66,8 +66,8 @@ public class StageTests : Harness
 		Player.power = 1;
 		Play( "1" );
 		Assert.True( Player.death );
-		Object.Instantiate( Get<yoshidaAI>( "yoshida" ).item, new Vector3( 0, 1, -6 ), Quaternion.identity );
-		Play( "0.5 W" );
+		Object.Instantiate( Get<yoshidaAI>( "yoshida" ).item, new Vector3( 0, 1, 6 ), Quaternion.identity );
+		Play( "0.5 S" );
 		Assert.False( Player.death );
 		Assert.True( Obj( "PL" ).light.enabled );
 		Assert.Null( Obj( "item_battery(Clone)" ) );
@@ -75,20 +75,18 @@ public class StageTests : Harness
 
 	[Fact]
 	public void BikePartsAreKeptThenTheFenceOpensTheEscape() {
-		Play( "5.3 W" );
+		Play( "23 S" );
 		playerControl pc = Player;
 		Assert.True( pc.plug && pc.oil && pc.tire && pc.gasoline );
 		Assert.DoesNotContain( "checkTex", Gui );
 		Assert.Contains( "sound enemy_oni: voice", Log );
 		Assert.Contains( "sound enemy_dog_human: voice", Log );
-		Place( "Player", 0, 89 );
-		Play( "0.5 S" );
 		Assert.Contains( "Oil is OK!", Gui );
 		Assert.Contains( "You don't still open a fence door!", Gui );
-		Place( "Player", 0, 83 );
-		Play( "2 S" );
+		Play( "1 A" );
 		Assert.True( pc.exit );
 		Assert.Null( Obj( "door_fence" ) );
+		Play( "1 D" );
 		Play( "1.1" );
 		Assert.True( Obj( "motorBike" ).activeSelf );
 		Assert.True( Obj( "bike_cam" ).camera.enabled );
@@ -125,7 +123,7 @@ public class StageTests : Harness
 	[Fact]
 	public void ExtrasAreFlaggedSavedAndGone() {
 		PlayerPrefs.SetString( "OMAKE", "" );
-		Play( "1.1 S" );
+		Play( "1.1 W" );
 		Assert.Equal( "1000000000000", PlayerPrefs.GetString( "OMAKE" ) );
 		Assert.Contains( "Debug.Log: 1000000000000", Log );
 		Assert.Contains( "sound Player: SE_omake once", Log );
@@ -157,7 +155,7 @@ public class StageTests : Harness
 		Play( "1 S" );
 		Assert.Equal( 4, Player.Smode );
 		Assert.Equal( "BGM_waterLand", Player.audio.clip.name );
-		Place( "Player", -2, 70 );
+		Place( "Player", -2, -78 );
 		Play( "1 A" );
 		Assert.Equal( 0, Player.Smode );
 		Assert.Equal( "BGM_forest", Player.audio.clip.name );

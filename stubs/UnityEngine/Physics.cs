@@ -143,35 +143,51 @@ namespace UnityEngine
 			return Raycast( ray, out hit, maxDistance, -1 );
 		}
 
-		// the nearest solid box on a layer in the mask, skipping boxes that hold the ray's start
+		// the nearest solid box (a character controller: its upright capsule, radius 0.5) on a layer in
+		// the mask, skipping those that hold the ray's start
 		public static bool Raycast( Ray ray, out RaycastHit hit, float maxDistance, int layerMask ) {
 			hit = new RaycastHit();
-			float best = float.MaxValue;
+			float best = maxDistance;
 			foreach( Collider c in All() ) {
 				if( c.isTrigger || ( ( 1 << c.gameObject.layer ) & layerMask ) == 0 ) continue;
-				Vector3 min = c.Min( c.transform.position ), max = c.Max( c.transform.position );
-				float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
-				float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
-				float near = 0, far = maxDistance;
-				bool start = true;
-				for( int i = 0; i < 3 && near <= far; i++ ) {
-					if( o[i] <= lo[i] || o[i] >= hi[i] ) start = false;
-					if( d[i] == 0 ) {
-						if( o[i] < lo[i] || o[i] > hi[i] ) near = far + 1;
-						continue;
-					}
-					float t1 = ( lo[i] - o[i] )/d[i], t2 = ( hi[i] - o[i] )/d[i];
-					if( t1 > t2 ) { float t = t1; t1 = t2; t2 = t; }
-					if( t1 > near ) near = t1;
-					if( t2 < far ) far = t2;
-				}
-				if( start || near > far || near >= best ) continue;
-				best = near;
-				hit.point = ray.origin + ray.direction*near;
-				hit.distance = near;
+				float t = c is CharacterController ? Upright( c, ray ) : Slabs( c, ray );
+				if( t < 0 || t > best ) continue;
+				best = t;
+				hit.point = ray.origin + ray.direction*t;
+				hit.distance = t;
 				hit.collider = c;
 			}
 			return hit.collider != null;
+		}
+
+		// where a ray enters a box, or -1
+		static float Slabs( Collider c, Ray ray ) {
+			Vector3 min = c.Min( c.transform.position ), max = c.Max( c.transform.position );
+			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
+			float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
+			float near = 0, far = float.MaxValue;
+			bool inside = true;
+			for( int i = 0; i < 3; i++ ) {
+				if( o[i] <= lo[i] || o[i] >= hi[i] ) inside = false;
+				if( d[i] == 0 ) {
+					if( o[i] < lo[i] || o[i] > hi[i] ) return -1;
+					continue;
+				}
+				float t1 = ( lo[i] - o[i] )/d[i], t2 = ( hi[i] - o[i] )/d[i];
+				near = System.Math.Max( near, System.Math.Min( t1, t2 ) );
+				far = System.Math.Min( far, System.Math.Max( t1, t2 ) );
+			}
+			return inside || near > far ? -1 : near;
+		}
+
+		// where a ray enters the side of an upright capsule of the controller's size, or -1
+		static float Upright( Collider c, Ray ray ) {
+			Vector3 p = c.transform.position, o = ray.origin - p, d = ray.direction;
+			float r = c.size.x/2, a = d.x*d.x + d.z*d.z, b = 2*( o.x*d.x + o.z*d.z ), k = o.x*o.x + o.z*o.z - r*r;
+			float disc = b*b - 4*a*k;
+			if( k <= 0 || a < 1e-9f || disc < 0 ) return -1;
+			float t = ( -b - (float)System.Math.Sqrt( disc ) )/( 2*a );
+			return t < 0 || System.Math.Abs( o.y + d.y*t ) > c.size.y/2 ? -1 : t;
 		}
 	}
 }
