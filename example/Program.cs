@@ -1,6 +1,7 @@
 // The start: loads a scene by name (default title), then runs the frame loop on typed lines
 // "SECONDS [KEY ...] [mouse=X,Y] [click] [look=DX,DY]" and prints what happened after each line.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -47,6 +48,10 @@ public static class Program
 			player == null ? "" : " player=" + player.transform.position ) );
 		foreach( string l in Engine.log ) Console.WriteLine( "  " + l );
 		Engine.log.Clear();
+		List<string> near = Engine.objects.FindAll( g => g.tag == "nearObj" ).ConvertAll( g => g.name );
+		List<string> off = Engine.objects.FindAll( g => !g.activeSelf ).ConvertAll( g => g.name );
+		if( near.Count > 0 ) Console.WriteLine( "  nearObj: " + string.Join( ", ", near ) );
+		if( off.Count > 0 ) Console.WriteLine( "  inactive: " + string.Join( ", ", off ) );
 		foreach( string d in GUI.drawn ) Console.WriteLine( "  gui: " + d );
 	}
 }

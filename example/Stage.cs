@@ -93,7 +93,7 @@ public static partial class Scenes
 		GameObject oni = Enemy( "enemy_oni", -66, -78 );
 		Add<a>( oni ).speed = 4;
 		GameObject tonnel = Enemy( "enemy_tonnel", -64, -78 );
-		Add<enemy_tonnel>( tonnel ).speed = 3;
+		Add<enemy_tonnel>( tonnel ).speed = 4;
 		GameObject dog = Enemy( "enemy_dog_human", -62, -78 );
 		Add<enemy_dog_human>( dog ).speed = 3.7f;
 		GameObject man = Obj( "enemy_man", 26, 1, 0 );
@@ -173,7 +173,7 @@ public static partial class Scenes
 			locker.flag = true;
 			locker.enemy = yoshida;
 		}
-		Add<event_tonnel>( Trigger( "event_tonnel", "door", -35, 75 ) ).enemy = tonnel;
+		Add<event_tonnel>( Trigger( "event_tonnel", "door", -10, 50 ) ).enemy = tonnel;
 		door fence = Door( "door_fence", 3.5f, 92, ProgramDoor( "fence", 3.5f, 92.8f ) );
 		fence.program = fence.prog_destroy = fence.openExit = true;
 		Box( Obj( "bike_spot", 0, 1, 92, "bike" ), 3, 2, 2, true );

@@ -62,7 +62,7 @@ public class EnemyTests : Harness
 
 	[Fact]
 	public void TunnelEventFreezesSwapsCamerasThenTheStalkerHunts() {
-		Place( "Player", -35, 73 );
+		Place( "Player", -10, 48 );
 		Play( "0.5 S" );
 		Assert.Equal( 0, Player.mode );
 		Assert.True( Obj( "event_cam_tonnel" ).camera.enabled );

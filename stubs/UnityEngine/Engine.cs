@@ -60,7 +60,10 @@ namespace UnityEngine
 			GUI.drawn.Clear();
 			GUI.color = new Color( 1, 1, 1, 1 );
 			Each( "OnGUI" );
-			foreach( GameObject go in destroys ) objects.Remove( go );
+			foreach( GameObject go in destroys ) {
+				objects.Remove( go );
+				if( !go.name.EndsWith( "(Clone)" ) ) Log( "gone: " + go.name );
+			}
 			destroys.Clear();
 			Input.EndFrame();
 			Time.time += Time.deltaTime;
