@@ -48,10 +48,14 @@ public static class Program
 			player == null ? "" : " player=" + player.transform.position ) );
 		foreach( string l in Engine.log ) Console.WriteLine( "  " + l );
 		Engine.log.Clear();
-		List<string> near = Engine.objects.FindAll( g => g.tag == "nearObj" ).ConvertAll( g => g.name );
-		List<string> off = Engine.objects.FindAll( g => !g.activeSelf ).ConvertAll( g => g.name );
-		if( near.Count > 0 ) Console.WriteLine( "  nearObj: " + string.Join( ", ", near ) );
-		if( off.Count > 0 ) Console.WriteLine( "  inactive: " + string.Join( ", ", off ) );
+		SortedDictionary<string, int> clones = new SortedDictionary<string, int>();
+		foreach( GameObject go in Engine.objects ) {
+			if( go.name.EndsWith( "(Clone)" ) ) clones[go.name] = clones.GetValueOrDefault( go.name ) + 1;
+			if( !go.activeSelf ) Console.WriteLine( "  inactive: " + go.name );
+			Renderer r = go.renderer;
+			if( r != null ) foreach( var t in r.material.textures ) Console.WriteLine( "  " + go.name + " " + t.Key + ": " + t.Value.name );
+		}
+		foreach( var c in clones ) Console.WriteLine( "  clone: " + c.Key + " x" + c.Value );
 		foreach( string d in GUI.drawn ) Console.WriteLine( "  gui: " + d );
 	}
 }
