@@ -39,6 +39,13 @@ public static partial class Scenes
 		return d;
 	}
 
+	// the panel that a plain door animates
+	static GameObject Panel( string name, float x, float z ) {
+		GameObject go = Obj( name, x, 1, z );
+		go.AddComponent<Animation>();
+		return go;
+	}
+
 	static GameObject ProgramDoor( string name, float x, float z ) {
 		GameObject go = Obj( name, x, 1, z );
 		go.transform.eulerAngles = new Vector3( 0, 100, 0 );
@@ -158,18 +165,15 @@ public static partial class Scenes
 		for( int i = 0; i < items.Length; i++ ) Trigger( items[i], "item", 0, 4 + 4*i );
 		Trigger( "item_gasoline", "item", 0, 80 );
 		string[] plain = { "door_oil", "door_plugA", "door_plugB" };
-		for( int i = 0; i < plain.Length; i++ ) Door( "door_" + i, 4 + 3*i, 0, Obj( plain[i], 4 + 3*i, 1, 0.8f ) );
-		foreach( string p in plain ) GameObject.Find( p ).AddComponent<Animation>();
+		for( int i = 0; i < plain.Length; i++ ) Door( "door_" + i, 4 + 3*i, 0, Panel( plain[i], 4 + 3*i, 0.8f ) );
 		door program = Door( "door_program", 14, 0, ProgramDoor( "door_prog", 14, 0.8f ) );
 		program.program = true;
-		door manDoor = Door( "door_man", 18, 0, Obj( "door_man_panel", 18, 1, 0.8f ) );
-		manDoor.an.AddComponent<Animation>();
+		door manDoor = Door( "door_man", 18, 0, Panel( "door_man_panel", 18, 0.8f ) );
 		manDoor.flag = true;
 		manDoor.enemy = man;
 		for( int i = 0; i < 13; i++ ) Trigger( "" + i, "omake", 0, -4 - 2*i );
 		for( int i = 0; i < 2; i++ ) {
-			door locker = Door( "door_locker" + i, -46, -22 - 2.5f*i, Obj( "locker" + i, -46.8f, 1, -22 - 2.5f*i ) );
-			locker.an.AddComponent<Animation>();
+			door locker = Door( "door_locker" + i, -46, -22 - 2.5f*i, Panel( "locker" + i, -46.8f, -22 - 2.5f*i ) );
 			locker.flag = true;
 			locker.enemy = yoshida;
 		}

@@ -1,6 +1,7 @@
-// Stand-in for Unity 4's physics, axis-aligned boxes only: Collider (a box of a given size at its
-// object), CharacterController (a 1 x 2 x 1 box that Move slides and lands), Rigidbody gravity,
-// trigger enter/exit, collision stay and Physics.Raycast, as far as the scripts use them.
+// Stand-in for Unity 4's physics with axis-aligned boxes: Collider (a box of a given size at its
+// object), CharacterController (a 1 x 2 x 1 box that Move slides and lands; rays see its upright
+// capsule), Rigidbody gravity, trigger enter/exit, collision stay and Physics.Raycast, as far as
+// the scripts use them.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -132,7 +133,7 @@ namespace UnityEngine
 						if( now ) inside.Add( ( m, c ) ); else inside.Remove( ( m, c ) );
 						m.gameObject.SendMessage( message, c );
 						c.gameObject.SendMessage( message, m );
-					} else if( !( c is CharacterController ) && Overlap( m, at, c, -EPS*10 ) ) {
+					} else if( Solid( c, m ) && Overlap( m, at, c, -EPS*10 ) ) {
 						m.gameObject.SendMessage( "OnCollisionStay", new Collision { collider = c } );
 					}
 				}
