@@ -31,7 +31,8 @@ public static class Program
 		Input.lookX = Input.lookY = 0;
 		foreach( string w in words[1..] ) {
 			KeyCode key;
-			float[] xy = w.Contains( "=" ) ? Array.ConvertAll( w.Substring( w.IndexOf( '=' ) + 1 ).Split( ',' ), s => float.Parse( s, CultureInfo.InvariantCulture ) ) : null;
+			float[] xy = w.Contains( "=" ) ? Array.ConvertAll( w.Substring( w.IndexOf( '=' ) + 1 ).Split( ',' ), s => float.TryParse( s, NumberStyles.Float, CultureInfo.InvariantCulture, out float v ) ? v : float.NaN ) : null;
+			if( xy != null && ( xy.Length < 2 || Array.Exists( xy, float.IsNaN ) ) ) return "not two numbers: " + w;
 			if( w == "click" ) Input.click = true;
 			else if( w.StartsWith( "mouse=" ) ) Input.mousePosition = new Vector3( xy[0], xy[1], 0 );
 			else if( w.StartsWith( "look=" ) ) { Input.lookX = xy[0]; Input.lookY = xy[1]; }

@@ -6,6 +6,8 @@ public class MenuTests : Harness
 	[Fact]
 	public void TitleMenuSlidesInAnimatesAndStartsTheStage() {
 		Load( "title" );
+		Assert.Equal( "not two numbers: mouse=200", Program.Run( "0.1 mouse=200" ) );
+		Assert.Equal( "not two numbers: look=a,b", Program.Run( "0.1 look=a,b" ) );
 		Play( "0.6 mouse=0,0" );
 		Assert.Contains( "startTex uv(0,0.8,1,0.2) (128,537.6,200,40)", Gui );
 		Assert.Contains( "sound title: bgm", Log );
