@@ -98,7 +98,7 @@ public static partial class Scenes
 		yoshie.speed = 1.8f;
 		yoshie.gravity = 20;
 		GameObject oni = Enemy( "enemy_oni", -66, -78 );
-		Add<a>( oni ).speed = 4;
+		Add<enemy_oni>( oni ).speed = 4;
 		GameObject tonnel = Enemy( "enemy_tonnel", -64, -78 );
 		Add<enemy_tonnel>( tonnel ).speed = 4;
 		GameObject dog = Enemy( "enemy_dog_human", -62, -78 );

@@ -79,8 +79,8 @@ public class EnemyTests : Harness
 
 	[Fact]
 	public void EnemiesLeaveAfterTheirTimeAndClearTheirFlags() {
-		Get<a>( "enemy_oni" ).On();
-		Get<a>( "enemy_oni" ).timer = 239.9f;
+		Get<enemy_oni>( "enemy_oni" ).On();
+		Get<enemy_oni>( "enemy_oni" ).timer = 239.9f;
 		Get<enemy_tonnel>( "enemy_tonnel" ).On();
 		Get<enemy_tonnel>( "enemy_tonnel" ).timer = 179.9f;
 		Get<enemy_dog_human>( "enemy_dog_human" ).On();

@@ -1,5 +1,5 @@
 [System.Serializable]
-public class a : UnityEngine.MonoBehaviour {
+public class enemy_oni : UnityEngine.MonoBehaviour {
     public bool flag;
     public UnityEngine.GameObject target;
     public float speed;
