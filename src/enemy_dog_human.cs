@@ -176,13 +176,9 @@ public class enemy_dog_human : UnityEngine.MonoBehaviour
 		UnityEngine.Ray left;
 		left = new UnityEngine.Ray( transform.position, transform.right + transform.forward*0.6f );
 		UnityEngine.RaycastHit hit;
-		hit = new UnityEngine.RaycastHit();
 		bool frnt;
-		frnt = new bool();
 		bool lft;
-		lft = new bool();
 		bool rgt;
-		rgt = new bool();
 		if ( UnityEngine.Physics.Raycast( forward, out hit, 1.44f, 1 << 9 ) )
 			frnt = true;
 		else
@@ -248,9 +244,7 @@ public class enemy_dog_human : UnityEngine.MonoBehaviour
 		if ( len <= 1.37f && UnityEngine.Mathf.Sqrt( ( target.transform.position.y - transform.position.y ) * ( target.transform.position.y - transform.position.y ) ) < 0.8f )
 			UnityEngine.Application.LoadLevel( "GameOver" );
 		UnityEngine.RaycastHit hit;
-		hit = new UnityEngine.RaycastHit();
 		bool hitFind;
-		hitFind = new bool();
 		UnityEngine.Physics.Raycast( ray, out hit, len );
 		float i;
 		i = len - UnityEngine.Mathf.Sqrt( ( mx - hit.point.x ) * ( mx - hit.point.x ) + ( my - hit.point.z ) * ( my - hit.point.z ) );

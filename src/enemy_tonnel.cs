@@ -130,13 +130,9 @@ public class enemy_tonnel : UnityEngine.MonoBehaviour
 		UnityEngine.Ray left;
 		left = new UnityEngine.Ray( transform.position, transform.right );
 		UnityEngine.RaycastHit hit;
-		hit = new UnityEngine.RaycastHit();
 		bool frnt;
-		frnt = new bool();
 		bool lft;
-		lft = new bool();
 		bool rgt;
-		rgt = new bool();
 		if ( UnityEngine.Physics.Raycast( forward, out hit, 1.4f, 1 << 9 ) )
 			frnt = true;
 		else
@@ -217,9 +213,7 @@ public class enemy_tonnel : UnityEngine.MonoBehaviour
 		else
 		{
 			UnityEngine.RaycastHit hit;
-			hit = new UnityEngine.RaycastHit();
 			bool hitFind;
-			hitFind = new bool();
 			UnityEngine.Physics.Raycast( ray, out hit, len );
 			float i;
 			i = len - UnityEngine.Mathf.Sqrt( ( mx - hit.point.x ) * ( mx - hit.point.x ) + ( my - hit.point.z ) * ( my - hit.point.z ) );
@@ -237,7 +231,6 @@ public class enemy_tonnel : UnityEngine.MonoBehaviour
 		{
 			RMtimer = UnityEngine.Time.time;
 			float f;
-			f = new float();
 			float x_p;
 			x_p = oldPos.x;
 			float y_p;

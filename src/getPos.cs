@@ -193,12 +193,12 @@ public class getPos : UnityEngine.MonoBehaviour
 	public virtual void OnGUI()
 	{
 		if ( mode == 100 )
-			UnityEngine.GUI.Label( new UnityEngine.Rect( SW/2 - 400, SH/2, 800, 80 ), castList[( int )CastNum], moji );
+			UnityEngine.GUI.Label( new UnityEngine.Rect( SW/2 - 400, SH/2, 800, 80 ), castList[CastNum], moji );
 		if ( mode == 1 )
 		{
 			for ( int i = 0; i < 11; i++ )
 			{
-				UnityEngine.GUI.Label( new UnityEngine.Rect( SW/2 - 400, Num + i*( SW/10 ), 800, 80 ), telopList[( int )i], moji );
+				UnityEngine.GUI.Label( new UnityEngine.Rect( SW/2 - 400, Num + i*( SW/10 ), 800, 80 ), telopList[i], moji );
 			}
 		}
 		if ( skip )
