@@ -171,10 +171,10 @@ public class enemy_dog_human : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.Ray forward;
 		forward = new UnityEngine.Ray( transform.position, transform.forward );
-		UnityEngine.Ray right;
-		right = new UnityEngine.Ray( transform.position, -transform.right + transform.forward*0.6f );
 		UnityEngine.Ray left;
-		left = new UnityEngine.Ray( transform.position, transform.right + transform.forward*0.6f );
+		left = new UnityEngine.Ray( transform.position, -transform.right + transform.forward*0.6f );
+		UnityEngine.Ray right;
+		right = new UnityEngine.Ray( transform.position, transform.right + transform.forward*0.6f );
 		UnityEngine.RaycastHit hit;
 		bool frnt;
 		bool lft;
@@ -183,11 +183,11 @@ public class enemy_dog_human : UnityEngine.MonoBehaviour
 			frnt = true;
 		else
 			frnt = false;
-		if ( UnityEngine.Physics.Raycast( right, out hit, 1.6f, 1 << 9 ) )
+		if ( UnityEngine.Physics.Raycast( left, out hit, 1.6f, 1 << 9 ) )
 			lft = true;
 		else
 			lft = false;
-		if ( UnityEngine.Physics.Raycast( left, out hit, 1.6f, 1 << 9 ) )
+		if ( UnityEngine.Physics.Raycast( right, out hit, 1.6f, 1 << 9 ) )
 			rgt = true;
 		else
 			rgt = false;
@@ -246,9 +246,9 @@ public class enemy_dog_human : UnityEngine.MonoBehaviour
 		UnityEngine.RaycastHit hit;
 		bool hitFind;
 		UnityEngine.Physics.Raycast( ray, out hit, len );
-		float i;
-		i = len - UnityEngine.Mathf.Sqrt( ( mx - hit.point.x ) * ( mx - hit.point.x ) + ( my - hit.point.z ) * ( my - hit.point.z ) );
-		if ( i >= 0.6f )
+		float gap;
+		gap = len - UnityEngine.Mathf.Sqrt( ( mx - hit.point.x ) * ( mx - hit.point.x ) + ( my - hit.point.z ) * ( my - hit.point.z ) );
+		if ( gap >= 0.6f )
 			hitFind = true;
 		else
 			hitFind = false;

@@ -125,10 +125,10 @@ public class enemy_tonnel : UnityEngine.MonoBehaviour
 	{
 		UnityEngine.Ray forward;
 		forward = new UnityEngine.Ray( transform.position, transform.forward );
-		UnityEngine.Ray right;
-		right = new UnityEngine.Ray( transform.position, -transform.right );
 		UnityEngine.Ray left;
-		left = new UnityEngine.Ray( transform.position, transform.right );
+		left = new UnityEngine.Ray( transform.position, -transform.right );
+		UnityEngine.Ray right;
+		right = new UnityEngine.Ray( transform.position, transform.right );
 		UnityEngine.RaycastHit hit;
 		bool frnt;
 		bool lft;
@@ -137,11 +137,11 @@ public class enemy_tonnel : UnityEngine.MonoBehaviour
 			frnt = true;
 		else
 			frnt = false;
-		if ( UnityEngine.Physics.Raycast( right, out hit, 1.2f, 1 << 9 ) )
+		if ( UnityEngine.Physics.Raycast( left, out hit, 1.2f, 1 << 9 ) )
 			lft = true;
 		else
 			lft = false;
-		if ( UnityEngine.Physics.Raycast( left, out hit, 1.2f, 1 << 9 ) )
+		if ( UnityEngine.Physics.Raycast( right, out hit, 1.2f, 1 << 9 ) )
 			rgt = true;
 		else
 			rgt = false;
@@ -215,9 +215,9 @@ public class enemy_tonnel : UnityEngine.MonoBehaviour
 			UnityEngine.RaycastHit hit;
 			bool hitFind;
 			UnityEngine.Physics.Raycast( ray, out hit, len );
-			float i;
-			i = len - UnityEngine.Mathf.Sqrt( ( mx - hit.point.x ) * ( mx - hit.point.x ) + ( my - hit.point.z ) * ( my - hit.point.z ) );
-			if ( i >= 1f )
+			float gap;
+			gap = len - UnityEngine.Mathf.Sqrt( ( mx - hit.point.x ) * ( mx - hit.point.x ) + ( my - hit.point.z ) * ( my - hit.point.z ) );
+			if ( gap >= 1f )
 				hitFind = true;
 			else
 				hitFind = false;
@@ -230,13 +230,13 @@ public class enemy_tonnel : UnityEngine.MonoBehaviour
 		if ( UnityEngine.Time.time - RMtimer > 1f )
 		{
 			RMtimer = UnityEngine.Time.time;
-			float f;
+			float moved;
 			float x_p;
 			x_p = oldPos.x;
 			float y_p;
 			y_p = oldPos.z;
-			f = UnityEngine.Mathf.Sqrt( ( mx - x_p ) * ( mx - x_p ) + ( my - y_p ) * ( my - y_p ) );
-			if ( f < 0.2f )
+			moved = UnityEngine.Mathf.Sqrt( ( mx - x_p ) * ( mx - x_p ) + ( my - y_p ) * ( my - y_p ) );
+			if ( moved < 0.2f )
 			{
 				RMflag = true;
 				RMtimer = 0;
