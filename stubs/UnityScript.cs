@@ -1,5 +1,5 @@
-// Stand-in for the two calls of UnityScript's runtime (UnityScript.Lang and Boo.Lang) that the
-// converted scripts keep: parseInt and the string "+" of Boo. No registry serves these libraries.
+// Stand-in for the one call of UnityScript's runtime (UnityScript.Lang) that the converted
+// scripts keep: parseInt. No registry serves this library.
 namespace UnityScript.Lang
 {
 	public static class UnityBuiltins
@@ -13,14 +13,5 @@ namespace UnityScript.Lang
 			for( ; i < s.Length && char.IsDigit( s[i] ); i++ ) n = n*10 + ( s[i] - '0' );
 			return sign*n;
 		}
-	}
-}
-
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		// Boo's "+" of a string and any value: the string joined with the value's text
-		public static string op_Addition( string s, object o ) { return s + o; }
 	}
 }

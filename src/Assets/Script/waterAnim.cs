@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class waterAnim : MonoBehaviour
@@ -16,7 +14,7 @@ public class waterAnim : MonoBehaviour
 
     public virtual void Start()
     {
-        texture = (Texture)Resources.Load(RuntimeServices.op_Addition("texture/ocean/", num), typeof(Texture));
+        texture = (Texture)Resources.Load("texture/ocean/" + num, typeof(Texture));
     }
 
     public virtual void Update()
@@ -35,7 +33,7 @@ public class waterAnim : MonoBehaviour
             {
                 num = 1;
             }
-            string path = RuntimeServices.op_Addition("texture/ocean/", num);
+            string path = "texture/ocean/" + num;
             Resources.UnloadAsset(texture);
             texture = (Texture)Resources.Load(path, typeof(Texture));
             renderer.material.SetTexture("_BumpMap", texture);
