@@ -160,7 +160,6 @@ public class playerControl : UnityEngine.MonoBehaviour {
                 UnityEngine.Object.Destroy(enemy_oni);
                 oniFlag = false;
                 faceFlag = false;
-                playerControl control = this.GetComponent<playerControl>();
                 this.GetComponent<culling>().bikemode = true;
                 CAM.camera.enabled = false;
                 mode = 0;
@@ -171,7 +170,7 @@ public class playerControl : UnityEngine.MonoBehaviour {
                 bikePosition.y = -2f;
                 bikeObj.transform.position = bikePosition;
                 this.audio.Stop();
-                control.enabled = false;
+                this.enabled = false;
             }
         }
     }
