@@ -121,7 +121,7 @@ public class getPos : UnityEngine.MonoBehaviour
 						mode = 100;
 						transform.position = posList[( int )Num - 1];
 						transform.rotation = rotList[( int )Num - 1];
-						if ( CastNum < 5 )
+						if ( Num > 2 )
 							CastNum++;
 						return;
 					}

@@ -91,9 +91,11 @@ public class MenuTests : Harness
 	public void EndRollFliesTheCastAndStaffThenLoadsTitle() {
 		Load( "endroll" );
 		Play( "6" );
-		Assert.Contains( "Stalker", Gui );
+		Assert.Contains( "CAST", Gui );
 		Play( "0.1 G" );
 		Assert.Equal( "endroll", Engine.scene );
+		Play( "7" );
+		Assert.Contains( "Stalker", Gui );
 		Play( "40" );
 		Assert.Contains( "Thank you for playing!!", Gui );
 		Play( "55" );
