@@ -191,7 +191,7 @@ public class playerControl : UnityEngine.MonoBehaviour {
         } else if (name == "SE_door_plug1") {
             this.gameObject.audio.PlayOneShot(SE_door_plug1, 0.4f);
         } else if (name == "SE_door_locker") {
-            this.gameObject.audio.PlayOneShot(SE_door1, 0.6f);
+            this.gameObject.audio.PlayOneShot(SE_door_locker, 0.6f);
         }
     }
 
