@@ -105,7 +105,6 @@ public class enemy_dog_human : UnityEngine.MonoBehaviour
 						if ( mode == 2 )
 						{
 							transform.Rotate( 0, Rot, 0 );
-							RMtimer += UnityEngine.Time.deltaTime;
 							if ( !CheckRayHit() )
 							{
 								mode = 1;
@@ -245,7 +244,8 @@ public class enemy_dog_human : UnityEngine.MonoBehaviour
 			UnityEngine.Application.LoadLevel( "GameOver" );
 		UnityEngine.RaycastHit hit;
 		bool hitFind;
-		UnityEngine.Physics.Raycast( ray, out hit, len );
+		if ( !UnityEngine.Physics.Raycast( ray, out hit, len ) )
+			return false;
 		float gap;
 		gap = len - UnityEngine.Mathf.Sqrt( ( mx - hit.point.x ) * ( mx - hit.point.x ) + ( my - hit.point.z ) * ( my - hit.point.z ) );
 		if ( gap >= 0.6f )

@@ -214,7 +214,8 @@ public class enemy_tonnel : UnityEngine.MonoBehaviour
 		{
 			UnityEngine.RaycastHit hit;
 			bool hitFind;
-			UnityEngine.Physics.Raycast( ray, out hit, len );
+			if ( !UnityEngine.Physics.Raycast( ray, out hit, len ) )
+				return false;
 			float gap;
 			gap = len - UnityEngine.Mathf.Sqrt( ( mx - hit.point.x ) * ( mx - hit.point.x ) + ( my - hit.point.z ) * ( my - hit.point.z ) );
 			if ( gap >= 1f )

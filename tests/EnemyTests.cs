@@ -46,6 +46,69 @@ public class EnemyTests : Harness
 	}
 
 	[Fact]
+	public void YoshieUsesAllFourSpawnPointsAndLeavesAfterFiveStuckSeconds() {
+		face.SetActive( true );
+		AI_yoshie yoshie = Get<AI_yoshie>( "enemy_face" );
+		yoshie.flag = true;
+		bool fourth = false;
+		for( int i = 0; i < 30 && !fourth; i++ ) {
+			face.transform.position = new Vector3( 0, -30, 0 );
+			Play( "0.02" );
+			fourth = At( "enemy_face" ).y > 13;
+		}
+		Assert.True( fourth );
+		face.transform.position = new Vector3( 0, 1, -20 );
+		yoshie.speed = 0;
+		Play( "4.5" );
+		Near( 0, -20, At( "enemy_face" ) );
+		Play( "1.5" );
+		Assert.InRange( Vector3.Distance( new Vector3( 0, 1, -20 ), At( "enemy_face" ) ), 5, 100 );
+	}
+
+	[Fact]
+	public void EnemiesSeeAPlayerAboveWhomTheirRayFallsShort() {
+		Get<enemy_oni>( "enemy_oni" ).On();
+		Get<enemy_tonnel>( "enemy_tonnel" ).flag = true;
+		Get<enemy_dog_human>( "enemy_dog_human" ).On();
+		Get<enemy_dog_human>( "enemy_dog_human" ).mode = 1;
+		foreach( string name in new string[] { "enemy_oni", "enemy_tonnel", "enemy_dog_human" } ) {
+			Obj( name ).transform.position = new Vector3( 0, 1, 0 );
+			Obj( name ).transform.eulerAngles = Vector3.zero;
+			Obj( "Player" ).transform.position = new Vector3( -4, 9, 0 );
+			Play( "0.02" );
+			Assert.InRange( Obj( name ).transform.eulerAngles.y, 350, 359 );
+			Obj( name ).transform.position = new Vector3( -60, 1, -78 );
+		}
+		face.SetActive( true );
+		face.transform.position = new Vector3( 0, 1, 0 );
+		Obj( "Player" ).transform.position = new Vector3( -4, 9, 0 );
+		AI_yoshie yoshie = Get<AI_yoshie>( "enemy_face" );
+		yoshie.player = Obj( "Player" );
+		yoshie.px = -4;
+		Assert.False( yoshie.CheckRayHit() );
+		yoshidaAI yoshida = Get<yoshidaAI>( "yoshida" );
+		yoshida.transform.position = new Vector3( 0, 1, 0 );
+		yoshida.mx = yoshida.my = yoshida.py = 0;
+		yoshida.px = -4;
+		Assert.False( yoshida.CheckRayHit() );
+	}
+
+	[Fact]
+	public void DogTurnsAroundForItsWholeRandomTimeWhileThePlayerIsHidden() {
+		enemy_dog_human dog = Get<enemy_dog_human>( "enemy_dog_human" );
+		dog.On();
+		dog.transform.position = new Vector3( -54, 1, 85 );
+		Place( "Player", -48, 85 );
+		dog.mode = 2;
+		dog.speed = 0;
+		dog.rand = 2;
+		Play( "1.5" );
+		Assert.Equal( 2, dog.mode );
+		Play( "0.6" );
+		Assert.Equal( 1, dog.mode );
+	}
+
+	[Fact]
 	public void StrangerLooksThenRushesAndLeaves() {
 		Place( "Player", 16, 0 );
 		Play( "0.5 A" );

@@ -107,7 +107,7 @@ public class enemy_oni : UnityEngine.MonoBehaviour {
             return false;
         }
         UnityEngine.RaycastHit hit;
-        UnityEngine.Physics.Raycast(ray, out hit, distance);
+        if (!UnityEngine.Physics.Raycast(ray, out hit, distance)) return false;
         float gap = distance - UnityEngine.Mathf.Sqrt((mx - hit.point.x) * (mx - hit.point.x) + (my - hit.point.z) * (my - hit.point.z));
         return gap >= 1f;
     }

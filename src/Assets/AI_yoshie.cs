@@ -64,7 +64,7 @@ private Vector3 moveDirection = Vector3.zero;
 	controller.Move(moveDirection * Time.deltaTime);
 				//out of the range
 				if(transform.position.y<-24){ 
-					transform.position=RPOS [Random.Range(0,3)] ;
+					transform.position=RPOS [Random.Range(0,RPOS.Length)] ;
 				}
 			}
 		}else{
@@ -105,7 +105,7 @@ private Vector3 moveDirection = Vector3.zero;
 	public virtual void TimerPos() {
 		if(T>=5){
 
-			transform.position=RPOS[Random.Range(0,3)];
+			transform.position=RPOS[Random.Range(0,RPOS.Length)];
 			T=0;
 		}
 
@@ -133,7 +133,7 @@ private Vector3 moveDirection = Vector3.zero;
 			}
 			if(d<0.4f){
 				rndmFlag=true;
-				T+=Time.deltaTime;
+				T+=0.2f;
 			}
 			else	old_pos=transform.position;
 		}
@@ -202,7 +202,7 @@ private Vector3 moveDirection = Vector3.zero;
 		}
 		RaycastHit hit = new RaycastHit();
 		bool flag_target;
-		Physics.Raycast (ray, out hit, distSquare); 
+		if(!Physics.Raycast (ray, out hit, distSquare)) return false;
 		
 		float dd=distSquare-(Mathf.Sqrt((mx-hit.point.x)*(mx-hit.point.x)+(my-hit.point.z)*(my-hit.point.z)));
 		

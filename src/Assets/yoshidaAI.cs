@@ -121,7 +121,7 @@ public class yoshidaAI : MonoBehaviour {
 		bool hitF = false;
 		
 		RaycastHit HIT_LAYER_F = new RaycastHit();
-		Physics.Raycast( ray_f, out HIT_LAYER_F, dist );
+		if( !Physics.Raycast( ray_f, out HIT_LAYER_F, dist ) ) return false;
 		float check_dist_F = dist - HIT_LAYER_F.distance;
 		
 		if(check_dist_F >= 1.0f ) hitF = true;
